@@ -13,6 +13,18 @@ namespace Toolbox
   public class AddonUserControl : UserControl
   {
     public event EventHandler SettingsUpdated;
+
+    /// <summary>
+    /// Raised by an add-on when the user changes one of its settings.
+    /// </summary>
+    protected void OnSettingsUpdated()
+    {
+      EventHandler v = this.SettingsUpdated;
+      if (v != null)
+      {
+        v(this, EventArgs.Empty);
+      }
+    }
   }
 
   /// <summary>
