@@ -26,6 +26,10 @@ namespace ComputerAddon
 
     public ComputerAddonControl()
     {
+      foreach (UInt32 uBitrate in s_Bitrates)
+      {
+        m_cmbBitrate.Items.Add((uBitrate / 1000).ToString("N0") + " kbps");
+      }
       m_cmbBitrate.SelectionChanged += delegate { OnSettingsUpdated(); };
       Content = m_cmbBitrate;
     }
@@ -50,16 +54,8 @@ namespace ComputerAddon
       m_bOldApp = bOldApp;
     }
 
-    /// <summary>
-    /// Lists the bitrates in the culture the tab handed on and selects the default.
-    /// </summary>
     public void InitSettings()
     {
-      m_cmbBitrate.Items.Clear();
-      foreach (UInt32 uBitrate in s_Bitrates)
-      {
-        m_cmbBitrate.Items.Add((uBitrate / 1000).ToString("N0", m_Culture) + " kbps");
-      }
       m_cmbBitrate.SelectedIndex = DefaultBitrate;
     }
 
