@@ -141,18 +141,17 @@ namespace ExportComputerTabDll
         }
       }
 
-      // Returns true whenever the add-on exposes CheckBeforeStartSave, whatever that call does,
-      // and false when it does not.
+      // Returns the result of the add-on's own CheckBeforeStartSave, and true when it has none.
       System.Type DuskAddonType = pSelectedObj.GetType();
 			// GetMethod by name throws AmbiguousMatchException if the add-on overloads the method.
 			MethodInfo addonCheckBeforeStartSave = DuskAddonType.GetMethod("CheckBeforeStartSave");
 			if (addonCheckBeforeStartSave != null)
 			{
-        addonCheckBeforeStartSave.Invoke(pSelectedObj, null);
-        return true;
+        object returnValue = addonCheckBeforeStartSave.Invoke(pSelectedObj, null);
+        return Convert.ToBoolean(returnValue);
       }
 
-      return false;
+      return true;
     }
 
     public void GetSaveSettingsFile(out string sPath)
@@ -362,6 +361,8 @@ namespace ExportComputerTabDll
 
     private void SetupTimer()
     {
+      // Loaded fires again each time the tab is shown again, so the handler is attached only once.
+      m_timer.Tick -= new EventHandler(UpdateTimer);
       m_timer.Tick += new EventHandler(UpdateTimer);
       m_timer.Interval = new TimeSpan(0, 0, 0, 0, 10);
       m_timer.Start();

@@ -80,10 +80,14 @@ namespace ComputerAddon
       return (double)m_fTotalDur * s_Bitrates[m_cmbBitrate.SelectedIndex] / 8.0;
     }
 
-    public void CheckBeforeStartSave()
+    /// <summary>
+    /// Writes the settings file for the host's writer; true once it is written.
+    /// </summary>
+    public bool CheckBeforeStartSave()
     {
       File.WriteAllText(m_sSettingsFile, "bitrate=" + s_Bitrates[m_cmbBitrate.SelectedIndex] + Environment.NewLine
         + "aspect=" + m_nAspectRatioType + Environment.NewLine);
+      return true;
     }
 
     public void GetSaveSettingsFile(out string sPath)
