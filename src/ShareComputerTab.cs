@@ -142,9 +142,9 @@ namespace ExportComputerTabDll
       }
 
       // Returns the result of the add-on's own CheckBeforeStartSave, and true when it has none.
-      System.Type DuskAddonType = pSelectedObj.GetType();
+      System.Type addonType = pSelectedObj.GetType();
 			// GetMethod by name throws AmbiguousMatchException if the add-on overloads the method.
-			MethodInfo addonCheckBeforeStartSave = DuskAddonType.GetMethod("CheckBeforeStartSave");
+			MethodInfo addonCheckBeforeStartSave = addonType.GetMethod("CheckBeforeStartSave");
 			if (addonCheckBeforeStartSave != null)
 			{
         object returnValue = addonCheckBeforeStartSave.Invoke(pSelectedObj, null);
@@ -182,8 +182,8 @@ namespace ExportComputerTabDll
 
       object pSelectedObj = m_OptionsList[m_nSelectedOption];
 
-      System.Type DuskAddonType = pSelectedObj.GetType();
-			MethodInfo getSettingsFile = DuskAddonType.GetMethod("GetSaveSettingsFile");
+      System.Type addonType = pSelectedObj.GetType();
+			MethodInfo getSettingsFile = addonType.GetMethod("GetSaveSettingsFile");
 			if (getSettingsFile != null)
 			{
         // The add-on returns the path through an out parameter, and reflection copies it back into
@@ -224,8 +224,8 @@ namespace ExportComputerTabDll
 
       object pSelectedObj = m_OptionsList[m_nSelectedOption];
 
-      System.Type DuskAddonType = pSelectedObj.GetType();
-			MethodInfo getExtension = DuskAddonType.GetMethod("GetSaveExtension");
+      System.Type addonType = pSelectedObj.GetType();
+			MethodInfo getExtension = addonType.GetMethod("GetSaveExtension");
 			if (getExtension != null)
 			{
         object returnValue = getExtension.Invoke(pSelectedObj, null);
@@ -263,8 +263,8 @@ namespace ExportComputerTabDll
 
       object pSelectedObj = m_OptionsList[m_nSelectedOption];
 
-      System.Type DuskAddonType = pSelectedObj.GetType();
-			MethodInfo getclsid = DuskAddonType.GetMethod("GetWriterCLSID");
+      System.Type addonType = pSelectedObj.GetType();
+			MethodInfo getclsid = addonType.GetMethod("GetWriterCLSID");
 			if (getclsid != null)
 			{
         object returnValue = getclsid.Invoke(pSelectedObj, null);
@@ -297,8 +297,8 @@ namespace ExportComputerTabDll
 
       object pSelectedObj = m_OptionsList[m_nSelectedOption];
 
-      System.Type DuskAddonType = pSelectedObj.GetType();
-			MethodInfo pLogUsageProfile = DuskAddonType.GetMethod("LogUsageProfile");
+      System.Type addonType = pSelectedObj.GetType();
+			MethodInfo pLogUsageProfile = addonType.GetMethod("LogUsageProfile");
 			if (pLogUsageProfile != null)
 			{
         object[] args = new object[] {nTalmedorCount, bstFilePath};
@@ -612,8 +612,8 @@ namespace ExportComputerTabDll
         for (int i = 0; i < nCount; i++)
         {
           object pSelectedObj = m_OptionsList[i];
-          System.Type DuskAddonType = pSelectedObj.GetType();
-          MethodInfo addonGetEstSize = DuskAddonType.GetMethod("SetTalmedorAspectInfo");
+          System.Type addonType = pSelectedObj.GetType();
+          MethodInfo addonGetEstSize = addonType.GetMethod("SetTalmedorAspectInfo");
           if (addonGetEstSize != null)
           {
             object[] args = new object[] { m_nAspectRatioType };
@@ -692,15 +692,15 @@ namespace ExportComputerTabDll
       double uTalmedorSize = 0;
 
       object pSelectedObj = m_OptionsList[i];
-      System.Type DuskAddonType = pSelectedObj.GetType();
-      MethodInfo addonTotalTalmedorDur = DuskAddonType.GetMethod("SetTotalTalmedorDuration");
+      System.Type addonType = pSelectedObj.GetType();
+      MethodInfo addonTotalTalmedorDur = addonType.GetMethod("SetTotalTalmedorDuration");
       if (addonTotalTalmedorDur != null)
       {
         object[] args = new object[] { m_fTotalTalmedorDur };
         addonTotalTalmedorDur.Invoke(pSelectedObj, args);
       }
 
-      MethodInfo addonGetEstSize = DuskAddonType.GetMethod("GetEstimateTalmedorSize");
+      MethodInfo addonGetEstSize = addonType.GetMethod("GetEstimateTalmedorSize");
       if (addonGetEstSize != null)
       {
         object returnValue = addonGetEstSize.Invoke(pSelectedObj, null);
@@ -727,8 +727,8 @@ namespace ExportComputerTabDll
     private void UpdateOptionUI(int i)
     {
       object pSelectedObj = m_OptionsList[i];
-      System.Type DuskAddonType = pSelectedObj.GetType();
-      MethodInfo addonInit = DuskAddonType.GetMethod("InitSettings");
+      System.Type addonType = pSelectedObj.GetType();
+      MethodInfo addonInit = addonType.GetMethod("InitSettings");
       if (addonInit != null)
       {
         addonInit.Invoke(pSelectedObj, null);   
