@@ -441,8 +441,8 @@ namespace ExportComputerTabDll
         }
 
         //3. get estimated talmedor size
-        float fDuration = 0.0F;
-        m_ExportComputerTab.GetTalmedorEstSize(nOption, out fDuration);
+        float fEstSize = 0.0F;
+        m_ExportComputerTab.GetTalmedorEstSize(nOption, out fEstSize);
         //4. get UI path
         m_ExportComputerTab.GetAddonUIPathAt(nOption, out bstUIPath);
 
@@ -452,13 +452,12 @@ namespace ExportComputerTabDll
         Assembly lDLLAssembly = Assembly.LoadFrom(bstUIPath);
         Type[] lTypeList = lDLLAssembly.GetExportedTypes();
 
-        int i = 0;
-        for (i = 0; i < lTypeList.GetLength(0); i++)
+        for (int i = 0; i < lTypeList.Length; i++)
         {
           //check whether it is new style computer tab class
-          MethodInfo viewsGetter = lTypeList[i].GetMethod("IsComputerAddon");
+          MethodInfo isComputerAddon = lTypeList[i].GetMethod("IsComputerAddon");
           // CreateInstance takes the full type name and needs a public parameterless constructor.
-          if (viewsGetter != null)
+          if (isComputerAddon != null)
           {
             //5. get usercontrol
 
@@ -499,12 +498,12 @@ namespace ExportComputerTabDll
 
             // Converts bytes to MiB with two decimals, using the culture-independent
             // NumberFormatInfo so the separator is '.'. For example, 52428800 becomes "50.00".
-            double fDpuration = (double)fDuration / (double)(1024 * 1024);
+            double fEstSizeMB = (double)fEstSize / (1024 * 1024);
 
             // Parse and format string
             NumberFormatInfo nfi = new NumberFormatInfo();
             nfi.NumberDecimalDigits = 2;
-            string sSize = fDpuration.ToString("f", nfi);
+            string sSize = fEstSizeMB.ToString("f", nfi);
 
             m_ExportComputerTabList.Add(new ExportComputerTab(bstFormat, bstDesc, sSize, bEnable, userControl));
             // Records the engine's own index, which differs from the list position once a format
