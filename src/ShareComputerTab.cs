@@ -560,7 +560,6 @@ namespace ExportComputerTabDll
     /// </summary>
     private void usrCtrl_SettingsUpdated(object sender, EventArgs e)
     {
-      AddonUserControl conpUI = (AddonUserControl)sender;
       UpdateEstSize();
     }
 
@@ -610,13 +609,13 @@ namespace ExportComputerTabDll
         int nCount = m_OptionsList.Count;
         for (int i = 0; i < nCount; i++)
         {
-          object pSelectedObj = m_OptionsList[i];
-          System.Type addonType = pSelectedObj.GetType();
-          MethodInfo addonGetEstSize = addonType.GetMethod("SetTalmedorAspectInfo");
-          if (addonGetEstSize != null)
+          object pAddonObj = m_OptionsList[i];
+          System.Type addonType = pAddonObj.GetType();
+          MethodInfo addonSetAspectInfo = addonType.GetMethod("SetTalmedorAspectInfo");
+          if (addonSetAspectInfo != null)
           {
             object[] args = new object[] { m_nAspectRatioType };
-            addonGetEstSize.Invoke(pSelectedObj, args);
+            addonSetAspectInfo.Invoke(pAddonObj, args);
           }
         }
       }
@@ -690,22 +689,22 @@ namespace ExportComputerTabDll
     {
       double uTalmedorSize = 0;
 
-      object pSelectedObj = m_OptionsList[i];
-      System.Type addonType = pSelectedObj.GetType();
+      object pAddonObj = m_OptionsList[i];
+      System.Type addonType = pAddonObj.GetType();
       MethodInfo addonTotalTalmedorDur = addonType.GetMethod("SetTotalTalmedorDuration");
       if (addonTotalTalmedorDur != null)
       {
         object[] args = new object[] { m_fTotalTalmedorDur };
-        addonTotalTalmedorDur.Invoke(pSelectedObj, args);
+        addonTotalTalmedorDur.Invoke(pAddonObj, args);
       }
 
       MethodInfo addonGetEstSize = addonType.GetMethod("GetEstimateTalmedorSize");
       if (addonGetEstSize != null)
       {
-        object returnValue = addonGetEstSize.Invoke(pSelectedObj, null);
+        object returnValue = addonGetEstSize.Invoke(pAddonObj, null);
         uTalmedorSize = Convert.ToDouble(returnValue);
 
-        uTalmedorSize /= (double)(1024 * 1024);
+        uTalmedorSize /= 1024 * 1024;
         
         // Parse and format string
         NumberFormatInfo nfi = new NumberFormatInfo();
@@ -725,12 +724,12 @@ namespace ExportComputerTabDll
     /// </summary>
     private void UpdateOptionUI(int i)
     {
-      object pSelectedObj = m_OptionsList[i];
-      System.Type addonType = pSelectedObj.GetType();
+      object pAddonObj = m_OptionsList[i];
+      System.Type addonType = pAddonObj.GetType();
       MethodInfo addonInit = addonType.GetMethod("InitSettings");
       if (addonInit != null)
       {
-        addonInit.Invoke(pSelectedObj, null);   
+        addonInit.Invoke(pAddonObj, null);   
       }
     }
 
@@ -744,7 +743,7 @@ namespace ExportComputerTabDll
       string sMediaCapacity = "";
       if (nMediaCapacity >= 1073741824)
       {
-        double GBSize = (double)(nMediaCapacity / 1073741824.0);
+        double GBSize = nMediaCapacity / 1073741824.0;
 
         sMediaCapacity = String.Format("{0:0.0}", GBSize);
         sMediaCapacity += " ";
